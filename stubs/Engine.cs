@@ -55,7 +55,8 @@ namespace UnityEngine
             Send(b, "OnTriggerEnter2D", colliderA);
         }
 
-        public static void Frame()
+        /// <summary>One frame: the Starts, then the host's input (taps, touches, keys), then the Updates.</summary>
+        public static void Frame(Action input = null)
         {
             var running = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (var script in running.Where(s => Runs(s) && !s.started))
@@ -63,6 +64,7 @@ namespace UnityEngine
                 script.started = true;
                 Send(script, "Start");
             }
+            input?.Invoke();
             foreach (var script in running.Where(s => Runs(s) && s.started))
             {
                 Send(script, "Update");
