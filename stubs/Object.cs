@@ -22,8 +22,6 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent) =>
             Engine.Instantiate(original, parent, position);
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object

@@ -44,23 +44,21 @@ public class GameTests : IDisposable
     public void SoundButtonTurnsTheSoundOffAndOnAndTheSettingIsKept()
     {
         Do("frames 1");
-        Assert.Equal(1f, AudioListener.volume);
-        Assert.Equal("VolumeOn", Sprite("Sound"));
-
+        SoundIs(1, "VolumeOn");
         Do("tap Sound");
-        Assert.Equal(0f, AudioListener.volume);
-        Assert.Equal(0, PlayerPrefs.GetInt(BGSound.SoundState));
-        Assert.Equal("VolumeOff", Sprite("Sound"));
-
+        SoundIs(0, "VolumeOff");
         Restart();
         Do("frames 1");
-        Assert.Equal(0f, AudioListener.volume);
-        Assert.Equal("VolumeOff", Sprite("Sound"));
-
+        SoundIs(0, "VolumeOff");
         Do("tap Sound");
-        Assert.Equal(1f, AudioListener.volume);
-        Assert.Equal(1, PlayerPrefs.GetInt(BGSound.SoundState));
-        Assert.Equal("VolumeOn", Sprite("Sound"));
+        SoundIs(1, "VolumeOn");
+    }
+
+    static void SoundIs(int state, string sprite)
+    {
+        Assert.Equal(state, AudioListener.volume);
+        Assert.Equal(state, PlayerPrefs.GetInt(BGSound.SoundState));
+        Assert.Equal(sprite, Sprite("Sound"));
     }
 
     [Fact]
