@@ -29,7 +29,7 @@ namespace UnityEngine
 
     public class LineRenderer : Component
     {
-        internal readonly Vector3[] positions = new Vector3[2];
+        readonly Vector3[] positions = new Vector3[2];
 
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
 

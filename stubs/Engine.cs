@@ -98,7 +98,7 @@ namespace UnityEngine
                 {
                     if (c is Image image && image.enabled && image.sprite != null) text.Append($" sprite {image.sprite.name}");
                     if (c is Text label) text.Append($" text \"{label.text}\"");
-                    if (c is LineRenderer line) text.Append($" line {line.positions[0]} to {line.positions[1]}");
+                    if (c is LineRenderer line) text.Append($" line {line.GetPosition(0)} to {line.GetPosition(1)}");
                     if (c is ParticleSystem particles) text.Append($" particles at {Number(particles.time)}s");
                 }
                 text.Append('\n');
