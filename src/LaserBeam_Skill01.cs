@@ -4,6 +4,7 @@ public class LaserBeam_Skill01 : MonoBehaviour
 {
     public int direction;
     public float speed;
+    private bool counted;
 
     void Update()
     {
@@ -25,6 +26,12 @@ public class LaserBeam_Skill01 : MonoBehaviour
 
     void CheckSkillCount()
     {
+        // Destroy waits for the frame's end, so a second hit or the top bound may still come.
+        if (counted)
+        {
+            return;
+        }
+        counted = true;
         Skill.instance.count++;
         // The seventh counted beam (count 7) hands control back: the player is shown and the shot
         // area can catch again.

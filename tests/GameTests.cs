@@ -223,6 +223,10 @@ public class GameTests : IDisposable
         Assert.True(Player.instance.image.enabled);
         Assert.True(Player.instance.isCallBack);
         Assert.True(ShotArea.instance.IsReadyCatch);
+
+        // A beam that hits an enemy in the frame it passes the top counts once.
+        Do("skill", "frames 49", "touch SkillBeam1 Brick");
+        Assert.Equal(7, Skill.instance.count);
     }
 
     [Fact]
