@@ -66,7 +66,7 @@ public class Item : MonoBehaviour
 
             if (target.tag == "Clone")
             {
-                GameObject temp = (GameObject)Instantiate(_PS_Effect, transform.position, Quaternion.identity, IBAC.instance.item_group);
+                Instantiate(_PS_Effect, transform.position, Quaternion.identity, IBAC.instance.item_group);
                 AudioSource.PlayClipAtPoint(_Sound_Effect, transform.position);
                 
                 Destroy(gameObject);
@@ -79,7 +79,7 @@ public class Item : MonoBehaviour
         {
             if (target.tag == "Clone")
             {
-                GameObject temp_01 = (GameObject)Instantiate(_PS_Effect);
+                GameObject temp_01 = Instantiate(_PS_Effect);
                 temp_01.transform.SetParent(IBAC.instance.item_group);
                 temp_01.transform.localScale = new Vector3(1f, 1f, 1f);
                 // Beams start at x = ±1000 on the item's row; the left one, with direction -1,
@@ -88,7 +88,7 @@ public class Item : MonoBehaviour
                 temp_01.transform.localRotation = Quaternion.identity;
                 temp_01.GetComponent<LaserBeam_Horizontal>().direction = 1;
 
-                GameObject temp_02 = (GameObject)Instantiate(_PS_Effect);
+                GameObject temp_02 = Instantiate(_PS_Effect);
                 temp_02.transform.SetParent(IBAC.instance.item_group);
                 temp_02.transform.localScale = new Vector3(1f, 1f, 1f);
                 temp_02.transform.localPosition = new Vector3(-1000, this.transform.localPosition.y, this.transform.localPosition.z);
@@ -105,7 +105,7 @@ public class Item : MonoBehaviour
         {
             if (target.tag == "Clone")
             {
-                GameObject temp_01 = (GameObject)Instantiate(_PS_Effect);
+                GameObject temp_01 = Instantiate(_PS_Effect);
                 temp_01.transform.SetParent(IBAC.instance.item_group);
                 temp_01.transform.localScale = new Vector3(1f, 1f, 1f);
                 // Beams start at y = ±1200 in the item's column and travel toward each other.
@@ -113,7 +113,7 @@ public class Item : MonoBehaviour
                 temp_01.transform.localRotation = Quaternion.identity;
                 temp_01.GetComponent<LaserBeam_Vertical>().direction = 1;
 
-                GameObject temp_02 = (GameObject)Instantiate(_PS_Effect);
+                GameObject temp_02 = Instantiate(_PS_Effect);
                 temp_02.transform.SetParent(IBAC.instance.item_group);
                 temp_02.transform.localScale = new Vector3(1f, 1f, 1f);
                 temp_02.transform.localPosition = new Vector3(this.transform.localPosition.x, -1200, this.transform.localPosition.z);
