@@ -8,11 +8,11 @@ public class Item : MonoBehaviour
 {
     public AudioClip _Sound_Effect;
     public GameObject _PS_Effect;
-    private int temp;
+    private int lastScore;
     private bool isDownY;
     public bool isDestroyNextTurn = false;
 
-    Vector3 vec_temp;
+    Vector3 downTarget;
     RectTransform rectTransform;
 
 
@@ -21,7 +21,7 @@ public class Item : MonoBehaviour
         rectTransform = GetComponent<RectTransform>();
         // One below the current score, so the first Update already sees a new turn and moves the
         // item down one row on spawn.
-        temp = GamePlayController.instance.score_int - 1;
+        lastScore = GamePlayController.instance.score_int - 1;
     }
 
     void Update()
@@ -79,21 +79,21 @@ public class Item : MonoBehaviour
         {
             if (target.tag == "Clone")
             {
-                GameObject temp_01 = Instantiate(_PS_Effect);
-                temp_01.transform.SetParent(IBAC.instance.item_group);
-                temp_01.transform.localScale = new Vector3(1f, 1f, 1f);
+                GameObject beam_right = Instantiate(_PS_Effect);
+                beam_right.transform.SetParent(IBAC.instance.item_group);
+                beam_right.transform.localScale = new Vector3(1f, 1f, 1f);
                 // Beams start at x = ±1000 on the item's row; the left one, with direction -1,
                 // moves right and the right one moves left, so they cross the row.
-                temp_01.transform.localPosition = new Vector3(1000, this.transform.localPosition.y, this.transform.localPosition.z);
-                temp_01.transform.localRotation = Quaternion.identity;
-                temp_01.GetComponent<LaserBeam_Horizontal>().direction = 1;
+                beam_right.transform.localPosition = new Vector3(1000, this.transform.localPosition.y, this.transform.localPosition.z);
+                beam_right.transform.localRotation = Quaternion.identity;
+                beam_right.GetComponent<LaserBeam_Horizontal>().direction = 1;
 
-                GameObject temp_02 = Instantiate(_PS_Effect);
-                temp_02.transform.SetParent(IBAC.instance.item_group);
-                temp_02.transform.localScale = new Vector3(1f, 1f, 1f);
-                temp_02.transform.localPosition = new Vector3(-1000, this.transform.localPosition.y, this.transform.localPosition.z);
-                temp_02.transform.localRotation = Quaternion.identity;
-                temp_02.GetComponent<LaserBeam_Horizontal>().direction = -1;
+                GameObject beam_left = Instantiate(_PS_Effect);
+                beam_left.transform.SetParent(IBAC.instance.item_group);
+                beam_left.transform.localScale = new Vector3(1f, 1f, 1f);
+                beam_left.transform.localPosition = new Vector3(-1000, this.transform.localPosition.y, this.transform.localPosition.z);
+                beam_left.transform.localRotation = Quaternion.identity;
+                beam_left.GetComponent<LaserBeam_Horizontal>().direction = -1;
 
                 AudioSource.PlayClipAtPoint(_Sound_Effect, transform.position);
      
@@ -105,20 +105,20 @@ public class Item : MonoBehaviour
         {
             if (target.tag == "Clone")
             {
-                GameObject temp_01 = Instantiate(_PS_Effect);
-                temp_01.transform.SetParent(IBAC.instance.item_group);
-                temp_01.transform.localScale = new Vector3(1f, 1f, 1f);
+                GameObject beam_top = Instantiate(_PS_Effect);
+                beam_top.transform.SetParent(IBAC.instance.item_group);
+                beam_top.transform.localScale = new Vector3(1f, 1f, 1f);
                 // Beams start at y = ±1200 in the item's column and travel toward each other.
-                temp_01.transform.localPosition = new Vector3(this.transform.localPosition.x, 1200, this.transform.localPosition.z);
-                temp_01.transform.localRotation = Quaternion.identity;
-                temp_01.GetComponent<LaserBeam_Vertical>().direction = 1;
+                beam_top.transform.localPosition = new Vector3(this.transform.localPosition.x, 1200, this.transform.localPosition.z);
+                beam_top.transform.localRotation = Quaternion.identity;
+                beam_top.GetComponent<LaserBeam_Vertical>().direction = 1;
 
-                GameObject temp_02 = Instantiate(_PS_Effect);
-                temp_02.transform.SetParent(IBAC.instance.item_group);
-                temp_02.transform.localScale = new Vector3(1f, 1f, 1f);
-                temp_02.transform.localPosition = new Vector3(this.transform.localPosition.x, -1200, this.transform.localPosition.z);
-                temp_02.transform.localRotation = Quaternion.identity;
-                temp_02.GetComponent<LaserBeam_Vertical>().direction = -1;
+                GameObject beam_bottom = Instantiate(_PS_Effect);
+                beam_bottom.transform.SetParent(IBAC.instance.item_group);
+                beam_bottom.transform.localScale = new Vector3(1f, 1f, 1f);
+                beam_bottom.transform.localPosition = new Vector3(this.transform.localPosition.x, -1200, this.transform.localPosition.z);
+                beam_bottom.transform.localRotation = Quaternion.identity;
+                beam_bottom.GetComponent<LaserBeam_Vertical>().direction = -1;
 
                 AudioSource.PlayClipAtPoint(_Sound_Effect, transform.position);
 
@@ -141,9 +141,9 @@ public class Item : MonoBehaviour
     void downYEveryTurn()
     {
 
-        // Fires once per score increase: temp catches up to score_int, so a jump of several points
-        // still moves only one row of 130.
-        if(temp < GamePlayController.instance.score_int)
+        // Fires once per score increase: lastScore catches up to score_int, so a jump of several
+        // points still moves only one row of 130.
+        if(lastScore < GamePlayController.instance.score_int)
         {
             if(isDestroyNextTurn == true)
             {
@@ -151,20 +151,20 @@ public class Item : MonoBehaviour
                 // frame.
                 Destroy(gameObject);
             }
-            vec_temp = new Vector3(rectTransform.localPosition.x,
+            downTarget = new Vector3(rectTransform.localPosition.x,
                 rectTransform.localPosition.y - 130,
                 rectTransform.localPosition.z);
             isDownY = true;
-            temp = GamePlayController.instance.score_int;
+            lastScore = GamePlayController.instance.score_int;
         }
 
         if (isDownY == true)
         {
             rectTransform.localPosition
-                = Vector3.MoveTowards(rectTransform.localPosition, vec_temp, 5f);
+                = Vector3.MoveTowards(rectTransform.localPosition, downTarget, 5f);
             // Exact compare works because MoveTowards lands exactly on the target; for example 130
             // units at 5 per frame takes 26 frames.
-            if (rectTransform.localPosition.y == vec_temp.y){
+            if (rectTransform.localPosition.y == downTarget.y){
                 isDownY = false;
             }
         }

@@ -8,12 +8,12 @@ public class RandomBG : MonoBehaviour
     public Sprite sprite_03;
     private void Awake()
     {
-        // Upper bound is exclusive for ints, so temp is 0, 1 or 2, each equally likely.
-        int temp = Random.Range(0, 3);
-        if(temp == 0)
+        // Upper bound is exclusive for ints, so index is 0, 1 or 2, each equally likely.
+        int index = Random.Range(0, 3);
+        if(index == 0)
         {
             BG.sprite = sprite_01;
-        } else if( temp == 1)
+        } else if( index == 1)
         {
             BG.sprite = sprite_02;
         } else
