@@ -40,9 +40,9 @@ public class CoinController : MonoBehaviour
     {
         return PlayerPrefs.GetInt(COIN);
     }
-    public void SetCoinToDevice(int level) //Đặt
+    public void SetCoinToDevice(int coin) //Đặt
     {
-        PlayerPrefs.SetInt(COIN, level);
+        PlayerPrefs.SetInt(COIN, coin);
     }
     public void AddCoinToDevice(int _number) //Cộng thêm vào
     {  
@@ -56,11 +56,11 @@ public class CoinController : MonoBehaviour
     /// This charges 200 only when the character is locked and the balance is at least 200 (250
     /// leaves 50). It never changes unlock flags.
     /// </summary>
-    public bool BuyCR(bool IsUnLook) //Mua
+    public bool BuyCR(bool IsUnlock) //Mua
     {  
-        if (IsUnLook == false)
+        if (IsUnlock == false)
         {
-            if (PlayerPrefs.GetInt(COIN) >= (200))
+            if (PlayerPrefs.GetInt(COIN) >= 200)
             {
                 PlayerPrefs.SetInt(COIN, (PlayerPrefs.GetInt(COIN) - 200));
                 return true;
@@ -69,12 +69,9 @@ public class CoinController : MonoBehaviour
         return false;
 
     }
-    public void AddCoinWatchVideo(int id)
+    public void AddCoinWatchVideo(int _number)
     {
-        
-        {
-            PlayerPrefs.SetInt(COIN, (PlayerPrefs.GetInt(COIN) + id));
-        }
+        PlayerPrefs.SetInt(COIN, (PlayerPrefs.GetInt(COIN) + _number));
     }
     // Update is called once per frame
     void Update()
