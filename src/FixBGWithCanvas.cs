@@ -17,7 +17,7 @@ public class FixBGWithCanvas : MonoBehaviour
     {
         // For 9:16 portrait, 1080/1920 = 0.5625 falls in the range and shows BG916. Any other
         // shape, such as 3:4 = 0.75, shows BG34.
-        sizeBG = (float)Screen.width / (float)Screen.height;
+        sizeBG = (float)Screen.width / Screen.height;
         if (sizeBG < 0.6f && sizeBG >= 0.55f)
         {
             BG34.SetActive(false);
