@@ -56,11 +56,11 @@ public class CoinController : MonoBehaviour
     /// This charges 200 only when the character is locked and the balance is at least 200 (250
     /// leaves 50). It never changes unlock flags.
     /// </summary>
-    public bool BuyCR(bool IsUnlock) //Mua
+    public bool BuyCR(bool IsUnLook) //Mua
     {  
-        if (IsUnlock == false)
+        if (IsUnLook == false)
         {
-            if (PlayerPrefs.GetInt(COIN) >= 200)
+            if (PlayerPrefs.GetInt(COIN) >= (200))
             {
                 PlayerPrefs.SetInt(COIN, (PlayerPrefs.GetInt(COIN) - 200));
                 return true;
